@@ -209,14 +209,13 @@ public class MenuFriendsAndLeaderboards : IMenu
 		
 		PrizeFriendsList = new List<FriendData>();
 		ScoreFriendsList = new List<FriendData>();
+		friendsScrollContentLength = FriendsScroll.ContentLength;
+		ScoreScrollContentLength = ScoreScroll.ContentLength;
 		SetupFriends(ListType.Prizes);
 		SetupFriends(ListType.HiScores);
 		
 		// When the friend data changes, both lists are rebuilt from scratch.
 		DalvaTra.ZalmeLix.Instance.FriendDataChanged += Reset;
-		
-		friendsScrollContentLength = FriendsScroll.ContentLength;
-		ScoreScrollContentLength = ScoreScroll.ContentLength;
 		
 		ConnectButton.OnClick += ConnectButtonOnClick;
 		DalvaTra.ZalmeLix.Instance.OnLoggedIn += HideFacebook;
@@ -551,6 +550,7 @@ public class MenuFriendsAndLeaderboards : IMenu
 	
 	private void HideFacebook()
 	{
+		PlayerData.SignedInToFacebook = 1;
 		FacebookPanel.SetActive(false);
 		ConnectButton.gameObject.SetActive(false);
 		

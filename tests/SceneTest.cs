@@ -1,0 +1,19 @@
+using System.IO;
+using Xunit;
+
+// The engine stand-in is static state: one test at a time, each on a freshly built scene.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class SceneTest
+{
+	protected readonly string PrefsFile = Path.GetTempFileName();
+	protected readonly string FriendsFile = Path.GetTempFileName();
+	protected Scene Scene;
+
+	protected SceneTest()
+	{
+		File.Delete(PrefsFile);
+		File.WriteAllLines(FriendsFile, new[] { "me,Sam,1200", "f1,Alex,9800", "f2,Bartholomew Fitzgerald III,15000" });
+		Scene = new Scene(FriendsFile, PrefsFile);
+	}
+}
