@@ -19,6 +19,8 @@ public class Scene
 		Engine.NewScene(prefsFile);
 		DalvaTra.ZalmeLix.FriendsFile = friendsFile;
 		MainMenu = Make<MenuMain2>("MainMenu");
+		MainMenu.FreeStuffFront.transform.parent = MainMenu.FreeStuff.transform;
+		MainMenu.FreeStuffBack.transform.parent = MainMenu.FreeStuff.transform;
 		FriendsMenu = Make<MenuFriendsAndLeaderboards>("FriendsMenu");
 		FriendsMenu.RunsCompletePanel.AddComponent<tk2dUIItem>();
 		Child("Texts", FriendsMenu.RunsCompletePanel.transform);
