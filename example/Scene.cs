@@ -24,9 +24,18 @@ public class Scene
 		FriendsMenu = Make<MenuFriendsAndLeaderboards>("FriendsMenu");
 		FriendsMenu.RunsCompletePanel.AddComponent<tk2dUIItem>();
 		Child("Texts", FriendsMenu.RunsCompletePanel.transform);
-		// A prefab is not in the scene: its clones are shown as their runs ask.
-		FriendsMenu.RunsCompletePanel.SetActive(false);
 		FriendsMenu.FacebookProfileImage.AddComponent<MeshRenderer>();
+		// The rows' prefabs are not shown: they wait under a hidden holder, and their clones show.
+		GameObject prefabs = Child("Prefabs", FriendsMenu.Panel.transform);
+		prefabs.SetActive(false);
+		foreach (string prefab in new[] { "FriendsName", "FriendsScore", "BackgroundPanel1", "BackgroundPanel2", "RunsPanel", "RunsCompletePanel",
+			"FacebookImage", "FacebookProfileImage", "RunsCompleteFrontText", "RunsCompleteBackText", "RunsFrontText", "RunsBackText" })
+		{
+			object value = typeof(MenuFriendsAndLeaderboards).GetField(prefab).GetValue(FriendsMenu);
+			(value as GameObject ?? ((Component)value).gameObject).transform.parent = prefabs.transform;
+		}
+		// Blank art for the connect panel.
+		FriendsMenu.FacebookPanel.AddComponent<tk2dSprite>();
 		FriendsMenu.FriendsParent.parent = FriendsMenu.FriendsScrollObject.transform;
 		FriendsMenu.ScoresParent.parent = FriendsMenu.ScoreScrollObject.transform;
 		MsgBox = Make<AVMsgBox>("AVMsgBox");
@@ -155,12 +164,17 @@ public class Scene
 		return string.Join("\n", lines);
 	}
 
-	// Buttons show as [name], texts as name: text.
+	// Buttons show as [name], texts as name: text, sprites and pictures as <name>.
 	private static void AddItems(List<string> lines, Component root)
 	{
 		foreach (GameObject o in Showing(root.transform))
 		{
 			tk2dTextMesh text = o.GetComponent<tk2dTextMesh>();
+			MeshRenderer picture = o.GetComponent<MeshRenderer>();
+			if (o.GetComponent<tk2dSprite>() != null || (picture != null && picture.material != null))
+			{
+				lines.Add("  <" + o.name + ">");
+			}
 			if (o.GetComponent<tk2dUIItem>() != null)
 			{
 				lines.Add("  [" + o.name + "]");

@@ -21,9 +21,9 @@ public abstract class SceneTest
 		Scene = new Scene(FriendsFile, PrefsFile);
 	}
 
-	protected void Press(string button)
+	protected void Press(string button, int number = 1)
 	{
-		Assert.True(Scene.Tap(button), button + " is not showing");
+		Assert.True(Scene.Tap(button, number), button + " is not showing");
 		Scene.Settle();
 	}
 
