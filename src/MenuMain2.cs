@@ -279,6 +279,7 @@ public class MenuMain2 : IMenu {
         // wherever a previous hide left the buttons.
         ResetTransformsForAnimation();
 
+        TweenAlpha.Begin(TapToPlayObject, TWEEN_POSITION_TIME, 1.0f);
         AVUtility.TweenPositionEaseInOut(SettingsObject, TWEEN_POSITION_TIME, origSettingePos);
         AVUtility.TweenPositionEaseInOut(TapToPlayObject, TWEEN_POSITION_TIME, origTapToPlayPos);
         AVUtility.TweenPositionEaseInOut(PaintSplatObject, TWEEN_POSITION_TIME, origPaintSplatPos);

@@ -55,6 +55,7 @@ public class MainMenuTests : SceneTest
 		Scene.Settle();
 		Assert.Equal(0f, Scene.MainMenu.SettingsObject.transform.localPosition.y);
 		Assert.Equal(0f, Scene.MainMenu.FreeButtonObject.transform.localPosition.x);
+		Assert.Equal(1f, Scene.MainMenu.TapToPlayObject.GetComponent<TweenAlpha>().value);
 	}
 
 	[Fact]
