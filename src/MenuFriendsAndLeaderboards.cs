@@ -88,15 +88,15 @@ public class MenuFriendsAndLeaderboards : IMenu
 		
 		public tk2dUIItem CompleteButton;
 		
-		public void ImageLoaded(Texture2D i)
+		public void ImageLoaded(Texture2D texture)
 		{
 			// A null texture or an already destroyed row is ignored.
-			if(i != null && FacebookProfileImageMesh != null)
+			if(texture != null && FacebookProfileImageMesh != null)
 			{
 				// Each row gets its own material so that every profile picture keeps its own
 				// texture.
 				FacebookProfileImageMesh.material = new Material(Shader.Find("tk2d/BlendVertexColor"));
-		        FacebookProfileImageMesh.material.SetTexture("_MainTex", i);	
+		        FacebookProfileImageMesh.material.SetTexture("_MainTex", texture);	
 			}
 		}
 		
@@ -476,21 +476,21 @@ public class MenuFriendsAndLeaderboards : IMenu
 					}
 				}
 				
-				int t = PlayerData.LoadFacebookFriendRuns(PrizeFriendsList[i].Id);
+				int runs = PlayerData.LoadFacebookFriendRuns(PrizeFriendsList[i].Id);
 				
 				// IF CURRENT USER, USE LIVE RUN DATA
 				
 				if(PrizeFriendsList[i].Id == DalvaTra.ZalmeLix.Instance.GetCurrentUserId())
 				{
-					t = PlayerData.RunsDone;
+					runs = PlayerData.RunsDone;
 				}
 				
-				PrizeFriendsList[i].RunsFrontText.text = t + "/50 runs";
+				PrizeFriendsList[i].RunsFrontText.text = runs + "/50 runs";
 	        	PrizeFriendsList[i].RunsBackText.text = PrizeFriendsList[i].RunsFrontText.text;
 				
 				// At 50 or more the run counter is swapped for the claim panel. Counts above 50
 				// still show their real number in the text.
-				if(t >= 50)
+				if(runs >= 50)
 				{
 					PrizeFriendsList[i].RunsPanel.SetActive(false);
 					PrizeFriendsList[i].RunsCompletePanel.SetActive(true);

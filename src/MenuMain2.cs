@@ -34,7 +34,7 @@ public class MenuMain2 : IMenu {
 	public tk2dSprite PaintSplat;
 	
 	private Vector3 origEventsPos;
-	private Vector3 origSettingePos;
+	private Vector3 origSettingsPos;
 	private Vector3 origEventsRightPos;
 	
 	private Vector3 origTapToPlayPos;
@@ -69,7 +69,7 @@ public class MenuMain2 : IMenu {
 
 		AVUnityAdsManager.Instance.OnVideoWatched += VideoShown;
 		
-		origSettingePos = SettingsObject.transform.localPosition;
+		origSettingsPos = SettingsObject.transform.localPosition;
 		origTapToPlayPos =  TapToPlayObject.transform.localPosition;
 		origDailyPos = DailyObject.transform.localPosition;
         origFriendsPos = FriendsObject.transform.localPosition;
@@ -88,9 +88,9 @@ public class MenuMain2 : IMenu {
         AVUnityAdsManager.Instance.ShowVideo("rewardedVideoZoneGem");
     }
 
-    void VideoShown(string watched)
+    void VideoShown(string zone)
     {
-        if (watched == "rewardedVideoZoneGem")
+        if (zone == "rewardedVideoZoneGem")
         {
             // The gem is granted even when another dialog blocks this message.
             if (!AVMsgBox.IsShowingDialog())
@@ -280,7 +280,7 @@ public class MenuMain2 : IMenu {
         ResetTransformsForAnimation();
 
         TweenAlpha.Begin(TapToPlayObject, TWEEN_POSITION_TIME, 1.0f);
-        AVUtility.TweenPositionEaseInOut(SettingsObject, TWEEN_POSITION_TIME, origSettingePos);
+        AVUtility.TweenPositionEaseInOut(SettingsObject, TWEEN_POSITION_TIME, origSettingsPos);
         AVUtility.TweenPositionEaseInOut(TapToPlayObject, TWEEN_POSITION_TIME, origTapToPlayPos);
         AVUtility.TweenPositionEaseInOut(PaintSplatObject, TWEEN_POSITION_TIME, origPaintSplatPos);
         AVUtility.TweenPositionEaseInOut(FreeButtonObject, TWEEN_POSITION_TIME, origFreeButtonPos);
@@ -307,7 +307,7 @@ public class MenuMain2 : IMenu {
 
         // Tap to play fades out as well as sliding down.
         TweenAlpha.Begin(TapToPlayObject, TWEEN_POSITION_TIME, 0.0f);
-        AVUtility.TweenPositionEaseInOut(SettingsObject, TWEEN_POSITION_TIME, origSettingePos + UpOffset);
+        AVUtility.TweenPositionEaseInOut(SettingsObject, TWEEN_POSITION_TIME, origSettingsPos + UpOffset);
         AVUtility.TweenPositionEaseInOut(TapToPlayObject, TWEEN_POSITION_TIME, origTapToPlayPos + DownOffset);
         AVUtility.TweenPositionEaseInOut(PaintSplatObject, TWEEN_POSITION_TIME, origPaintSplatPos + DownOffset);
         AVUtility.TweenPositionEaseInOut(FreeButtonObject, TWEEN_POSITION_TIME, origFreeButtonPos + RightOffset);
@@ -327,7 +327,7 @@ public class MenuMain2 : IMenu {
 
     void ResetTransformsForAnimation()
     {
-        SettingsObject.transform.localPosition = origSettingePos + UpOffset;
+        SettingsObject.transform.localPosition = origSettingsPos + UpOffset;
         PaintSplatObject.transform.localPosition = origPaintSplatPos + DownOffset;
         FreeButtonObject.transform.localPosition = origFreeButtonPos + RightOffset;
         TapToPlayObject.transform.localPosition = origTapToPlayPos + DownOffset;
