@@ -328,12 +328,12 @@ public class MenuFriendsAndLeaderboards : IMenu
 				
 				d.Id = facebookFriends[i].ID;
 				
-				d.Name = (tk2dTextMesh)Instantiate(FriendsName);
+				d.Name = Instantiate(FriendsName);
 				// Odd rows use BackgroundPanel1 and even rows BackgroundPanel2. Both are placed
 				// from BackgroundPanel1's position, so the two templates share one row origin.
-				d.BackgroundPanel = (tk2dSprite)Instantiate(i % 2 == 1 ? BackgroundPanel1 : BackgroundPanel2);
-				d.FacebookImage = (GameObject)Instantiate(FacebookImage);
-				d.FacebookProfileImage = (GameObject)Instantiate(FacebookProfileImage);
+				d.BackgroundPanel = Instantiate(i % 2 == 1 ? BackgroundPanel1 : BackgroundPanel2);
+				d.FacebookImage = Instantiate(FacebookImage);
+				d.FacebookProfileImage = Instantiate(FacebookProfileImage);
 				d.FacebookProfileImageMesh = d.FacebookProfileImage.GetComponent<MeshRenderer>();
 				
 				d.Name.transform.position = FriendsName.transform.position + Vector3.down * ScrollSpacing * i;
@@ -356,7 +356,7 @@ public class MenuFriendsAndLeaderboards : IMenu
 				// objects in each list.
 				if(type == ListType.HiScores)
 				{
-					d.Score = (tk2dTextMesh)Instantiate(FriendsScore);
+					d.Score = Instantiate(FriendsScore);
 					d.Score.transform.parent = ScoresParent;
 					
 					d.Score.text = facebookFriends[i].Score.ToString("N0");
@@ -372,18 +372,18 @@ public class MenuFriendsAndLeaderboards : IMenu
 				
 				if(type == ListType.Prizes)
 				{
-					d.RunsPanel = (GameObject)Instantiate(RunsPanel);
-					d.RunsCompletePanel = (GameObject)Instantiate(RunsCompletePanel);
+					d.RunsPanel = Instantiate(RunsPanel);
+					d.RunsCompletePanel = Instantiate(RunsCompletePanel);
 					
 					// The claim panel prefab must carry a tk2dUIItem, or this subscription throws.
 					d.CompleteButton = d.RunsCompletePanel.GetComponent<tk2dUIItem>();
 					d.CompleteButton.OnClick += d.CompleteButtonClicked;
 					
-					d.RunsFrontText = (tk2dTextMesh)Instantiate(RunsFrontText);
-					d.RunsBackText = (tk2dTextMesh)Instantiate(RunsBackText);
+					d.RunsFrontText = Instantiate(RunsFrontText);
+					d.RunsBackText = Instantiate(RunsBackText);
 					
-					d.RunsCompleteFrontText = (tk2dTextMesh)Instantiate(RunsCompleteFrontText);
-					d.RunsCompleteBackText = (tk2dTextMesh)Instantiate(RunsCompleteBackText);
+					d.RunsCompleteFrontText = Instantiate(RunsCompleteFrontText);
+					d.RunsCompleteBackText = Instantiate(RunsCompleteBackText);
 					
 					d.Name.transform.parent = FriendsParent;
 					d.BackgroundPanel.transform.parent = FriendsParent;

@@ -114,7 +114,7 @@ public class MenuMain2 : IMenu {
             //Scale the splat effect to fit the screen
 
             float origRatio = 1.0f / 0.6f; //1.666666
-            float currentRatio = (float)Screen.height / (float)Screen.width;
+            float currentRatio = (float)Screen.height / Screen.width;
 
 			var scale = PaintSplat.scale;
 			// Only x is scaled, by the design height/width ratio over the screen's. A 1080x1920

@@ -43,15 +43,15 @@ namespace UnityEngine
 			return (Object)MemberwiseClone();
 		}
 
-		public static Object Instantiate(Object original)
+		public static T Instantiate<T>(T original) where T : Object
 		{
 			if (original is GameObject go)
 			{
-				return go.Clone(null);
+				return (T)(Object)go.Clone(null);
 			}
-			Component component = (Component)original;
+			Component component = original as Component;
 			int index = component.gameObject.components.IndexOf(component);
-			return component.gameObject.Clone(null).components[index];
+			return (T)(Object)component.gameObject.Clone(null).components[index];
 		}
 
 		public static void Destroy(Object obj)
