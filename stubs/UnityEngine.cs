@@ -49,7 +49,7 @@ namespace UnityEngine
 			{
 				return (T)(Object)go.Clone(null);
 			}
-			Component component = original as Component;
+			Component component = (Component)(Object)original;
 			int index = component.gameObject.components.IndexOf(component);
 			return (T)(Object)component.gameObject.Clone(null).components[index];
 		}
